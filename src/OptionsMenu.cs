@@ -1,7 +1,6 @@
 using HUD;
 using Menu.Remix.MixedUI;
 using Menu.Remix.MixedUI.ValueTypes;
-using Music;
 using RWCustom;
 using System;
 using UnityEngine;
