@@ -337,7 +337,7 @@ namespace AimHelper
 
                 // The blocklist is checked against the top ancestor, so every subtype of a
                 // blocklisted template is skipped too.
-                if (crit.realizedCreature != null && cached_topAnc_type != null && !creatures_blocklisted.Contains(cached_topAnc_type) && crit.state.alive && cached_DarkneesOfPoint < aimHelperOptions.dark_level.Value && !creatureHasAnotherCreatureAsFriend)
+                if (crit.realizedCreature != null && cached_topAnc_type != null && !creatures_blocklisted.Contains(cached_topAnc_type) && crit.state.alive && (!aimHelperOptions.dark_check.Value || cached_DarkneesOfPoint < aimHelperOptions.dark_level.Value) && !creatureHasAnotherCreatureAsFriend)
                 {
                     if (cached_topAnc_type == CreatureTemplate.Type.Scavenger)
                     {
@@ -358,21 +358,21 @@ namespace AimHelper
                     {
                         // Only creatures whose camouflage is below camo_level are kept; the same
                         // rule applies to drop bugs and white lizards.
-                        if ((crit.realizedCreature.graphicsModule as HazerGraphics).camo < aimHelperOptions.camo_level.Value)
+                        if (!aimHelperOptions.camo_check.Value || (crit.realizedCreature.graphicsModule as HazerGraphics).camo < aimHelperOptions.camo_level.Value)
                         {
                             output_list.Add(crit);
                         }
                     }
                     else if (cached_topAnc_type == CreatureTemplate.Type.DropBug && crit.realizedCreature.graphicsModule != null)
                     {
-                        if ((crit.realizedCreature.graphicsModule as DropBugGraphics).deepCeilingMode < aimHelperOptions.camo_level.Value)
+                        if (!aimHelperOptions.camo_check.Value || (crit.realizedCreature.graphicsModule as DropBugGraphics).deepCeilingMode < aimHelperOptions.camo_level.Value)
                         {
                             output_list.Add(crit);
                         }
                     }
                     else if (crit.creatureTemplate.type == CreatureTemplate.Type.WhiteLizard && crit.realizedCreature.graphicsModule != null)
                     {
-                        if ((crit.realizedCreature.graphicsModule as LizardGraphics).whiteCamoColorAmount < aimHelperOptions.camo_level.Value)
+                        if (!aimHelperOptions.camo_check.Value || (crit.realizedCreature.graphicsModule as LizardGraphics).whiteCamoColorAmount < aimHelperOptions.camo_level.Value)
                         {
                             output_list.Add(crit);
                         }

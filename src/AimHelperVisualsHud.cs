@@ -12,7 +12,8 @@ namespace AimHelper;
 internal class SimpleLine {
     public SimpleLine(FC cont, Vector2 a, Vector2 b, OptionsMenu aimHelperOptions) {
         sprite = new FSprite("pixel") {
-            color = aimHelperOptions.lines_color.Value
+            color = aimHelperOptions.lines_color.Value,
+            alpha = aimHelperOptions.lines_opacity.Value
         };
 
         lineThickness = aimHelperOptions.lines_thickness.Value;
@@ -26,7 +27,8 @@ internal class SimpleLine {
 
     public SimpleLine(FC cont, Vector2 a, Vector2 b, OptionsMenu aimHelperOptions, Color color) {
         sprite = new FSprite("pixel") {
-            color = color
+            color = color,
+            alpha = aimHelperOptions.lines_opacity.Value
         };
 
         lineThickness = aimHelperOptions.lines_thickness.Value;

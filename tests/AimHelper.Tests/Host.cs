@@ -17,6 +17,8 @@ internal static class Host
     internal static readonly RainWorld rainWorld = new RainWorld();
     internal static readonly AimHelper plugin = new AimHelper();
     internal static readonly OptionsMenu options;
+    // A creature type that no list or rule of the mod names.
+    internal static readonly CreatureTemplate.Type Plain = new CreatureTemplate.Type("Vulture");
 
     static Host()
     {
