@@ -50,6 +50,12 @@ internal static class Host
         options.camo_check.Value = true;
         options.dark_check.Value = true;
     }
+
+    internal static void AssertNear(Vector2 expected, Vector2 actual)
+    {
+        Assert.Equal(expected.x, actual.x, 3);
+        Assert.Equal(expected.y, actual.y, 3);
+    }
 }
 
 /// <summary>
