@@ -69,7 +69,7 @@ public class AbstractRoom
 
 public class Room
 {
-    public const float TileSize = 20f;
+    private const float TileSize = 20f;
     public readonly RainWorldGame game;
     public readonly AbstractRoom abstractRoom = new AbstractRoom();
     public readonly HashSet<IntVector2> solidTiles = new HashSet<IntVector2>();
@@ -146,7 +146,8 @@ public class LizardGraphics : GraphicsModule
 
 public class PlayerGraphics : GraphicsModule
 {
-    public static Color SlugcatColor(SlugcatStats.Name i) => i == SlugcatStats.Name.Yellow ? Color.yellow : Color.white;
+    // The stand-in knows one slugcat, the white one.
+    public static Color SlugcatColor(SlugcatStats.Name i) => Color.white;
 }
 
 public class SlugcatStats
@@ -154,7 +155,6 @@ public class SlugcatStats
     public class Name
     {
         public static readonly Name White = new Name();
-        public static readonly Name Yellow = new Name();
     }
 }
 
@@ -315,8 +315,6 @@ public class CreatureTemplate
         {
             this.value = value;
         }
-
-        public override string ToString() => value;
 
         public static readonly Type Slugcat = new Type("Slugcat");
         public static readonly Type Overseer = new Type("Overseer");

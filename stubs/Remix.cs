@@ -168,7 +168,6 @@ namespace Menu.Remix.MixedUI
             Bottom
         }
 
-        public string text;
         public LabelVAlignment verticalAlignment;
 
         public OpLabel(float posX, float posY, string text = "TEXT", bool bigText = false)
@@ -178,7 +177,6 @@ namespace Menu.Remix.MixedUI
 
         public OpLabel(Vector2 pos, Vector2 size, string text = "TEXT", FLabelAlignment alignment = FLabelAlignment.Center, bool bigText = false) : base(pos, size)
         {
-            this.text = text;
         }
     }
 
