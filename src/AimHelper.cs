@@ -83,6 +83,8 @@ namespace AimHelper
                 if (!self.isNPC && !weak_table.TryGetValue(self, out AimHelperDirections))
                 {
                     weak_table.Add(self, new AimHelperDirection());
+                    // Players that are no longer their creature's realized object are dropped.
+                    aimHelperPlayers.RemoveAll((Player listed) => listed.abstractCreature.realizedCreature != listed);
                     aimHelperPlayers.Add(self);
                 }
                 else { Debug.Log($"Aim Helper: Failed construct of Aim Directions class, because player is an NPC? {self.isNPC}!"); return; }
@@ -333,7 +335,7 @@ namespace AimHelper
                 else cached_DarkneesOfPoint = 1f;
 
                 // Creatures whose friend is this player, or any helped player, are never targeted.
-                bool creatureHasAnotherCreatureAsFriend = crit?.abstractAI?.RealAI?.friendTracker?.friend == player_slugcat?.abstractCreature?.realizedCreature || aimHelperPlayers.Any((Player selfCrit) => selfCrit?.abstractCreature?.realizedCreature == crit?.abstractAI?.RealAI?.friendTracker?.friend);
+                bool creatureHasAnotherCreatureAsFriend = crit?.abstractAI?.RealAI?.friendTracker?.friend == player_slugcat?.abstractCreature?.realizedCreature || aimHelperPlayers.Any((Player selfCrit) => selfCrit == crit?.abstractAI?.RealAI?.friendTracker?.friend);
 
                 // The blocklist is checked against the top ancestor, so every subtype of a
                 // blocklisted template is skipped too.
@@ -492,7 +494,7 @@ namespace AimHelper
 
         public void OnDisable()
         {
-            weak_table = null;
+            weak_table = new ConditionalWeakTable<Player, AimHelperDirection>();
             aimHelperPlayers.Clear();
         }
     }

@@ -23,6 +23,11 @@ public class PlayTests
         Assert.Contains(scene.player, AimHelper.aimHelperPlayers);
         Assert.False(AimHelper.weak_table.TryGetValue(npc, out _));
         Assert.DoesNotContain(npc, AimHelper.aimHelperPlayers);
+
+        // Realized again, the player is listed once, under its new object.
+        var again = new Player(scene.player.abstractCreature, scene.world);
+        Assert.Contains(again, AimHelper.aimHelperPlayers);
+        Assert.DoesNotContain(scene.player, AimHelper.aimHelperPlayers);
     }
 
     [Fact]
@@ -113,8 +118,6 @@ public class PlayTests
     {
         new Scene();
         Host.plugin.OnDisable();
-        // OnDisable also drops the aim table; the tests after this one build players again.
-        AimHelper.weak_table = new();
         Assert.Empty(AimHelper.aimHelperPlayers);
     }
 }

@@ -37,6 +37,9 @@ public class RulesTests
         Assert.Equal(Vector2.zero, scene.Target());
         friendTracker.friend = null;
         Assert.Equal(ahead, scene.Target());
+        // A listed player that is no longer realized is nobody's friend.
+        new Scene().player.abstractCreature.realizedCreature = null;
+        Assert.Equal(ahead, scene.Target());
     }
 
     [Fact]
