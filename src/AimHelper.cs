@@ -113,8 +113,7 @@ namespace AimHelper
                     if (target_pos == null)
                     {
                         // Vector2.zero stands for no target.
-                        target_pos = Vector2.zero;
-                        AimHelperDirections.target_creature_pos = (Vector2)target_pos;
+                        AimHelperDirections.target_creature_pos = Vector2.zero;
                     }
                     else
                     {
@@ -192,8 +191,8 @@ namespace AimHelper
                             wepObj.firstChunk.vel.y = (player_cached.mainBodyChunk.vel.y * 0.5f);
                             wepObj.firstChunk.vel.x = (player_cached.mainBodyChunk.vel.x * 0f);
 
-                            wepObj.firstChunk.vel.x += (float)modified_throw_vector.x * 40f * power_multiplyer;
-                            wepObj.firstChunk.vel.y += (float)modified_throw_vector.y * 40f * power_multiplyer + (wepObj is Spear ? 1.5f : 3f);
+                            wepObj.firstChunk.vel.x += modified_throw_vector.x * 40f * power_multiplyer;
+                            wepObj.firstChunk.vel.y += modified_throw_vector.y * 40f * power_multiplyer + (wepObj is Spear ? 1.5f : 3f);
 
                         }
                         else if (modified_throw_vector.y == 0)
@@ -204,7 +203,7 @@ namespace AimHelper
                         else
                         {
                             wepObj.firstChunk.vel.x = (player_cached.mainBodyChunk.vel.x * 0f);
-                            wepObj.firstChunk.vel.y = (float)modified_throw_vector.y * 40f * power_multiplyer;
+                            wepObj.firstChunk.vel.y = modified_throw_vector.y * 40f * power_multiplyer;
                         }
                     }
 
@@ -335,11 +334,11 @@ namespace AimHelper
                 else cached_DarkneesOfPoint = 1f;
 
                 // Creatures whose friend is this player, or any helped player, are never targeted.
-                bool creatureHasAnotherCreatureAsFriend = crit?.abstractAI?.RealAI?.friendTracker?.friend == player_slugcat?.abstractCreature?.realizedCreature || aimHelperPlayers.Any((Player selfCrit) => selfCrit == crit?.abstractAI?.RealAI?.friendTracker?.friend);
+                bool creatureIsFriendOfPlayer = crit?.abstractAI?.RealAI?.friendTracker?.friend == player_slugcat?.abstractCreature?.realizedCreature || aimHelperPlayers.Any((Player selfCrit) => selfCrit == crit?.abstractAI?.RealAI?.friendTracker?.friend);
 
                 // The blocklist is checked against the top ancestor, so every subtype of a
                 // blocklisted template is skipped too.
-                if (crit.realizedCreature != null && cached_topAnc_type != null && !creatures_blocklisted.Contains(cached_topAnc_type) && crit.state.alive && (!aimHelperOptions.dark_check.Value || cached_DarkneesOfPoint < aimHelperOptions.dark_level.Value) && !creatureHasAnotherCreatureAsFriend)
+                if (crit.realizedCreature != null && cached_topAnc_type != null && !creatures_blocklisted.Contains(cached_topAnc_type) && crit.state.alive && (!aimHelperOptions.dark_check.Value || cached_DarkneesOfPoint < aimHelperOptions.dark_level.Value) && !creatureIsFriendOfPlayer)
                 {
                     if (cached_topAnc_type == CreatureTemplate.Type.Scavenger)
                     {
@@ -395,7 +394,7 @@ namespace AimHelper
             return output_list;
         }
         /// <summary>
-        /// Checks a position in rad angle 
+        /// Picks a target position inside the aim angle
         /// </summary>
         /// <param name="crits">this would be the scan_room/candidates</param>
         /// <param name="direction"></param>
@@ -422,17 +421,17 @@ namespace AimHelper
             // First pass, which aims for better creatures first.
             foreach (AbstractCreature crit in crits)
             {
-                Vector2 creature_creature_position = crit.realizedCreature.mainBodyChunk.pos;
+                Vector2 creature_position = crit.realizedCreature.mainBodyChunk.pos;
                 CreatureTemplate.Type cached_topAnc_type = crit.creatureTemplate.TopAncestor().type;
 
                 // Lizards are aimed at their second body chunk.
-                if (cached_topAnc_type == CreatureTemplate.Type.LizardTemplate) creature_creature_position = crit.realizedCreature.bodyChunks[1].pos;
-                Vector2 offsetPoint = creature_creature_position - player_position;
+                if (cached_topAnc_type == CreatureTemplate.Type.LizardTemplate) creature_position = crit.realizedCreature.bodyChunks[1].pos;
+                Vector2 offsetPoint = creature_position - player_position;
                 float directDistanceToTarget = offsetPoint.magnitude;
 
                 if (Vector2.Angle(direction, offsetPoint) < aimHelperOptions.angle.Value && directDistanceToTarget < aimHelperOptions.distance.Value)
                 {
-                    if (!aimHelperOptions.los_check.Value || self.room.VisualContact(player_position, creature_creature_position))
+                    if (!aimHelperOptions.los_check.Value || self.room.VisualContact(player_position, creature_position))
                     {
                         if (!creatures_low_priority.Contains(cached_topAnc_type))
                         {
