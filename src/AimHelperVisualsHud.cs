@@ -3,14 +3,11 @@ using System.Linq;
 using HUD;
 using RWCustom;
 using UnityEngine;
-using FC = FContainer;
-using FS = FSprite;
-using FN = FNode;
 
 namespace AimHelper;
 
 internal class SimpleLine {
-    public SimpleLine(FC cont, Vector2 a, Vector2 b, OptionsMenu aimHelperOptions) {
+    public SimpleLine(FContainer cont, Vector2 a, Vector2 b, OptionsMenu aimHelperOptions) {
         sprite = new FSprite("pixel") {
             color = aimHelperOptions.lines_color.Value,
             alpha = aimHelperOptions.lines_opacity.Value
@@ -25,7 +22,7 @@ internal class SimpleLine {
         SetPoints(a, b);
     }
 
-    public SimpleLine(FC cont, Vector2 a, Vector2 b, OptionsMenu aimHelperOptions, Color color) {
+    public SimpleLine(FContainer cont, Vector2 a, Vector2 b, OptionsMenu aimHelperOptions, Color color) {
         sprite = new FSprite("pixel") {
             color = color,
             alpha = aimHelperOptions.lines_opacity.Value
@@ -47,8 +44,7 @@ internal class SimpleLine {
         sprite.SetPosition(a);
         // angle_rot is added to the rotation, so the cone edges pass plus and minus the same angle
         // and sit symmetrically around the aim direction.
-        var rot = Custom.VecToDeg(Custom.DirVec(a, b)) + angle_rot;
-        sprite.rotation = rot;
+        sprite.rotation = Custom.VecToDeg(Custom.DirVec(a, b)) + angle_rot;
 
         sprite.scaleX = lineThickness;
         sprite.scaleY = Custom.Dist(a, b);
@@ -69,9 +65,9 @@ internal class SimpleLine {
         }
     }
 
-    private readonly FC container;
+    private readonly FContainer container;
 
-    private FS sprite;
+    private FSprite sprite;
 
     public float lineThickness = 2.0F;
 }
@@ -81,7 +77,7 @@ internal class AimHelperVisualsHud : HudPart {
     private readonly RoomCamera room_camera;
 
     internal class Individual_Tracer {
-        public Individual_Tracer(FC container, Player player, OptionsMenu options) {
+        public Individual_Tracer(FContainer container, Player player, OptionsMenu options) {
             this.player = player;
             var pos = new Vector2(0, 0);
             var endPos = pos + new Vector2(0, 0);
@@ -98,7 +94,7 @@ internal class AimHelperVisualsHud : HudPart {
                 options.lines_slugcat_color.Value ? slugcatcol : options.lines_color.Value);
 
             // These two shaders always get white instead of the configured or character colour.
-            var colorz = options.target2_shader.Value == "HoloGrid" || options.target2_shader.Value == "LocalBlizzard"
+            var target2Color = options.target2_shader.Value == "HoloGrid" || options.target2_shader.Value == "LocalBlizzard"
                 ? Color.white
                 : (options.target2_slugcat_color.Value ? slugcatcol : options.target2_color.Value);
 
@@ -106,7 +102,7 @@ internal class AimHelperVisualsHud : HudPart {
                 width = options.target2_size.Value,
                 height = options.target2_size.Value,
                 alpha = options.target2_opacity.Value,
-                color = colorz,
+                color = target2Color,
                 shader = Custom.rainWorld.Shaders[options.target2_shader.Value]
             };
 
@@ -135,7 +131,7 @@ internal class AimHelperVisualsHud : HudPart {
     }
 
     private List<Individual_Tracer> tracers = [];
-    private readonly FC container;
+    private readonly FContainer container;
     private readonly OptionsMenu aimHelperOptions;
 
     public AimHelperVisualsHud(HUD.HUD hud, RoomCamera cam, OptionsMenu options) : base(hud) {
@@ -189,14 +185,14 @@ internal class AimHelperVisualsHud : HudPart {
                 if (!AimHelper.weak_table.TryGetValue(tracer.player, out var aim) || (cam_offset == Vector2.zero)) continue;
                 Vector2 newPos;
                 var direction = aim.final_input_direction;
-                var radAngle = aimHelperOptions.angle.Value;
+                var coneAngle = aimHelperOptions.angle.Value;
                 var start = tracer.player.mainBodyChunk.pos - cam_offset;
                 newPos = start + (direction * aimHelperOptions.input_lenght.Value);
                 // A zero vector means no target; every target-dependent aid checks for it.
                 var target_creature = aim.target_creature_pos;
                 // With show_lines_pointing on, lines need handPointing above -1. With
                 // hide_direction_target on, the direction line is hidden while a target exists.
-                if (aimHelperOptions.show_direction.Value && (!aimHelperOptions.show_lines_pointing.Value || tracer.player.handPointing > -1) && (!aimHelperOptions.hide_direction_target.Value || !(target_creature != Vector2.zero)))
+                if (aimHelperOptions.show_direction.Value && (!aimHelperOptions.show_lines_pointing.Value || tracer.player.handPointing > -1) && (!aimHelperOptions.hide_direction_target.Value || target_creature == Vector2.zero))
                     {
                         tracer.line_aim_direction.SetPoints(start, newPos);
                         tracer.line_aim_direction.Set_visible();
@@ -206,8 +202,8 @@ internal class AimHelperVisualsHud : HudPart {
                     }
 
                 if (aimHelperOptions.show_angle_edges.Value && (!aimHelperOptions.show_lines_pointing.Value || tracer.player.handPointing > -1)) {
-                    tracer.line_aim_cone_edge_left.SetPoints(start, newPos, -radAngle);
-                    tracer.line_aim_cone_edge_right.SetPoints(start, newPos, radAngle);
+                    tracer.line_aim_cone_edge_left.SetPoints(start, newPos, -coneAngle);
+                    tracer.line_aim_cone_edge_right.SetPoints(start, newPos, coneAngle);
                     tracer.line_aim_cone_edge_left.Set_visible();
                     tracer.line_aim_cone_edge_right.Set_visible();
                 }
