@@ -366,7 +366,6 @@ namespace AimHelper
 			opContainer.container.AddChild(spriteAngleFSPD);
 
 			//Direction Mode Container
-			float heightDM = 5f; //padding height
 			// The box is tall enough for the header, a 50-unit icon, the radio buttons 25 below
 			// it, and a 60-unit caption: 20+50+25+60 = 155.
 			float heightDMR = 20f + spriteDM_360_numbersFSPD.height + 25f + 60f;
@@ -517,7 +516,7 @@ namespace AimHelper
 			fprev_coneR4PRVis.color = new Color(0f, 1f, 0.7f, 1f);
             fprev_coneR4PRVis.rotation = -90 + angle.Value;
             fprev_coneR4PRVis.scaleX = 2;
-            fprev_coneR4PRVis.scaleY = (float)Custom.Dist(vec2P, vec2P2);
+            fprev_coneR4PRVis.scaleY = Custom.Dist(vec2P, vec2P2);
 			prev_coneR = fprev_coneR4PRVis;
             // The anchor at the bottom centre makes the pixel rotate around the figure's hand and
             // stretch outward by scaleY.
@@ -528,7 +527,7 @@ namespace AimHelper
             fprev_coneL4PRVis.color = new Color(0f, 0.7f, 1f, 1f);
             fprev_coneL4PRVis.rotation = -90 - angle.Value;
             fprev_coneL4PRVis.scaleX = 2;
-            fprev_coneL4PRVis.scaleY = (float)Custom.Dist(vec2P, vec2P2);
+            fprev_coneL4PRVis.scaleY = Custom.Dist(vec2P, vec2P2);
 			prev_coneL = fprev_coneL4PRVis;
             prev_coneL.SetAnchor(new Vector2(0.5f, 0f));
             prev_coneL.SetPosition(vec2P);
@@ -537,7 +536,7 @@ namespace AimHelper
             fprev_dir4PRVis.color = Color.yellow;
             fprev_dir4PRVis.rotation = -90;
             fprev_dir4PRVis.scaleX = 2;
-            fprev_dir4PRVis.scaleY = (float)Custom.Dist(vec2P, vec2P2);
+            fprev_dir4PRVis.scaleY = Custom.Dist(vec2P, vec2P2);
 			prev_dir = fprev_dir4PRVis;
             prev_dir.SetAnchor(new Vector2(0.5f, 0f));
             prev_dir.SetPosition(vec2P);
@@ -764,7 +763,7 @@ namespace AimHelper
 			fprev_coneR2PRVis.color = lines_color.Value;
             fprev_coneR2PRVis.rotation = -90 + angle.Value;
             fprev_coneR2PRVis.scaleX = lines_thickness.Value;
-            fprev_coneR2PRVis.scaleY = (float)Custom.Dist(vec2, vec22);
+            fprev_coneR2PRVis.scaleY = Custom.Dist(vec2, vec22);
 			prev_coneR2 = fprev_coneR2PRVis;
             prev_coneR2.SetAnchor(new Vector2(0.5f, 0f));
             prev_coneR2.SetPosition(vec2);
@@ -773,7 +772,7 @@ namespace AimHelper
             fprev_coneL2PRVis.color = lines_color.Value;
             fprev_coneL2PRVis.rotation = -90 - angle.Value;
             fprev_coneL2PRVis.scaleX = lines_thickness.Value;
-            fprev_coneL2PRVis.scaleY = (float)Custom.Dist(vec2, vec22);
+            fprev_coneL2PRVis.scaleY = Custom.Dist(vec2, vec22);
 			prev_coneL2 = fprev_coneL2PRVis;
             prev_coneL2.SetAnchor(new Vector2(0.5f, 0f));
             prev_coneL2.SetPosition(vec2);
@@ -793,7 +792,7 @@ namespace AimHelper
 			targ_linePVis.color = lines_color.Value;
 			targ_linePVis.rotation = Custom.VecToDeg(Custom.DirVec(vec2, vec22));
             targ_linePVis.scaleX = lines_thickness.Value;
-            targ_linePVis.scaleY = (float)Custom.Dist(vec2, vec22);
+            targ_linePVis.scaleY = Custom.Dist(vec2, vec22);
 			targ_line = targ_linePVis;
             targ_line.SetAnchor(new Vector2(0.5f, 0f));
             targ_line.SetPosition(vec2);
@@ -856,13 +855,12 @@ namespace AimHelper
                 prev_dir.rotation = -90 + (Mathf.Sin((numberGoUp / 16f)) * 30f);
 			}else if(dm_radio_button_group.GetValueInt() == 1){
 				//fancy math meath
-				float counter = numberGoUp;
 				// Sweeps the preview through seven 45-degree steps and back, one full cycle every
 				// 80 frames. calcAngle climbs 0..2 over 80 frames, and |calcAngle-1| goes 1 -> 0
 				// -> 1. Multiplying by 2.99 and flooring gives 2,1,0,1,2, and subtracting 1 gives
 				// 1,0,-1,0,1. So the arrow rocks between -45, 0 and +45 degrees around the base
 				// direction.
-				float calcAngle = ((float)(counter / 40f % 2f));
+				float calcAngle = numberGoUp / 40f % 2f;
 				// The factor 2.99 rather than 3 keeps the floor at 2 or below when |calcAngle-1|
 				// is exactly 1. At 3 it would reach 3 for a single frame and jump an extra 45
 				// degrees.
@@ -914,22 +912,22 @@ namespace AimHelper
 
 			// For these two target-background shaders the preview is forced to white, whatever
 			// colour is picked. For every other shader it follows the picker.
-			if(((string)lb_target2_shader.value) == "HoloGrid" || ((string)lb_target2_shader.value) == "LocalBlizzard"){
+			if(lb_target2_shader.value == "HoloGrid" || lb_target2_shader.value == "LocalBlizzard"){
 				targ2.color = Color.white;
 			}else{
 				targ2.color = cp_target2_color.valueColor;
 			}
-			prev_coneR2.scaleX = (float)sl_lines_thickness.GetValueFloat();
-			prev_coneL2.scaleX = (float)sl_lines_thickness.GetValueFloat();
-			prev_dir2.scaleX = (float)sl_lines_thickness.GetValueFloat();
-			targ_line.scaleX = (float)sl_lines_thickness.GetValueFloat();
+			prev_coneR2.scaleX = sl_lines_thickness.GetValueFloat();
+			prev_coneL2.scaleX = sl_lines_thickness.GetValueFloat();
+			prev_dir2.scaleX = sl_lines_thickness.GetValueFloat();
+			targ_line.scaleX = sl_lines_thickness.GetValueFloat();
 			// The element is swapped by name each frame, so every entry in the sprite list must be
 			// a loaded atlas element.
-			targ1.SetElementByName((string)lb_target_sprite.value);
-			targ1.width = (float)sl_target_size.GetValueInt();
-			targ1.height = (float)sl_target_size.GetValueInt();
-			targ2.width = (float)sl_target2_size.GetValueInt();
-			targ2.height = (float)sl_target2_size.GetValueInt();
+			targ1.SetElementByName(lb_target_sprite.value);
+			targ1.width = sl_target_size.GetValueInt();
+			targ1.height = sl_target_size.GetValueInt();
+			targ2.width = sl_target2_size.GetValueInt();
+			targ2.height = sl_target2_size.GetValueInt();
 
 			
             // The shared line settings apply to all three line kinds. They stay editable while at
