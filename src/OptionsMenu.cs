@@ -512,32 +512,29 @@ namespace AimHelper
 			Vector2 vec2P = spriteAngleFSPD.GetPosition() + new Vector2(-10f, +10f);
 			// Preview line length is half the box height less 10: 175/2-10 = 77.5 units.
 			Vector2 vec2P2 = vec2P+new Vector2(-((opRectRS.size.y/2f)-10f),+0f);
-			FSprite fprev_coneR4PRVis = new FSprite("pixel");            
-			fprev_coneR4PRVis.color = new Color(0f, 1f, 0.7f, 1f);
-            fprev_coneR4PRVis.rotation = -90 + angle.Value;
-            fprev_coneR4PRVis.scaleX = 2;
-            fprev_coneR4PRVis.scaleY = Custom.Dist(vec2P, vec2P2);
-			prev_coneR = fprev_coneR4PRVis;
+			prev_coneR = new FSprite("pixel");
+			prev_coneR.color = new Color(0f, 1f, 0.7f, 1f);
+            prev_coneR.rotation = -90 + angle.Value;
+            prev_coneR.scaleX = 2;
+            prev_coneR.scaleY = Custom.Dist(vec2P, vec2P2);
             // The anchor at the bottom centre makes the pixel rotate around the figure's hand and
             // stretch outward by scaleY.
             prev_coneR.SetAnchor(new Vector2(0.5f, 0f));
             prev_coneR.SetPosition(vec2P);
             opContainer.container.AddChild(prev_coneR);
-            FSprite fprev_coneL4PRVis = new FSprite("pixel");
-            fprev_coneL4PRVis.color = new Color(0f, 0.7f, 1f, 1f);
-            fprev_coneL4PRVis.rotation = -90 - angle.Value;
-            fprev_coneL4PRVis.scaleX = 2;
-            fprev_coneL4PRVis.scaleY = Custom.Dist(vec2P, vec2P2);
-			prev_coneL = fprev_coneL4PRVis;
+            prev_coneL = new FSprite("pixel");
+            prev_coneL.color = new Color(0f, 0.7f, 1f, 1f);
+            prev_coneL.rotation = -90 - angle.Value;
+            prev_coneL.scaleX = 2;
+            prev_coneL.scaleY = Custom.Dist(vec2P, vec2P2);
             prev_coneL.SetAnchor(new Vector2(0.5f, 0f));
             prev_coneL.SetPosition(vec2P);
             opContainer.container.AddChild(prev_coneL);
-            FSprite fprev_dir4PRVis = new FSprite("pixel");
-            fprev_dir4PRVis.color = Color.yellow;
-            fprev_dir4PRVis.rotation = -90;
-            fprev_dir4PRVis.scaleX = 2;
-            fprev_dir4PRVis.scaleY = Custom.Dist(vec2P, vec2P2);
-			prev_dir = fprev_dir4PRVis;
+            prev_dir = new FSprite("pixel");
+            prev_dir.color = Color.yellow;
+            prev_dir.rotation = -90;
+            prev_dir.scaleX = 2;
+            prev_dir.scaleY = Custom.Dist(vec2P, vec2P2);
             prev_dir.SetAnchor(new Vector2(0.5f, 0f));
             prev_dir.SetPosition(vec2P);
             opContainer.container.AddChild(prev_dir);
@@ -552,12 +549,11 @@ namespace AimHelper
 			
 			//VISUALS (Second Page)
 			//Title
-			OpTab opTab2 = opTabColors;
-			opTab2.AddItems(new OpLabel(10f, 550f, "Aim Helper Visuals", bigText: true));
+			opTabColors.AddItems(new OpLabel(10f, 550f, "Aim Helper Visuals", bigText: true));
 
 
 			OpContainer opContainer2 = new OpContainer(Vector2.zero);
-			opTab2.AddItems(opContainer2);
+			opTabColors.AddItems(opContainer2);
 
 			//SPRITES FOR SECOND TAB [KEEP THOSE LIKE THIS FOR THE BACKGROUND AND OTHER OPTIONS]
             opContainer2.container.AddChild(spriteLogoDM0);
@@ -571,7 +567,7 @@ namespace AimHelper
 			//Check Options Container
 			float heightSB = 195f; //padding height
 			OpRect opRectSB = new OpRect(new Vector2(10f, 550f - heightSB), new Vector2(280f, heightSB)); // Container
-			opTab2.AddItems(opRectSB); opRectSB.MoveToBack();
+			opTabColors.AddItems(opRectSB); opRectSB.MoveToBack();
 			cb_show_direction = new OpCheckBox(show_direction, 10f + opRectSB.PosX, opRectSB.PosY + opRectSB.size.y - 10f - 25f);
 			cb_show_angle_edges = new OpCheckBox(show_angle_edges, 10f + opRectSB.PosX, opRectSB.PosY + opRectSB.size.y - 10f - 50f);
 			cb_show_line_to_target = new OpCheckBox(show_line_to_target, 10f + opRectSB.PosX, opRectSB.PosY + opRectSB.size.y - 10f - 75f);
@@ -579,7 +575,7 @@ namespace AimHelper
 			cb_hide_direction_target = new OpCheckBox(hide_direction_target, 10f + opRectSB.PosX, opRectSB.PosY + opRectSB.size.y - 10f - 125f);			
 			cb_show_target_sprite = new OpCheckBox(show_target_sprite, 10f + opRectSB.PosX, opRectSB.PosY + opRectSB.size.y - 10f - 150f);
 			cb_show_target2_sprite = new OpCheckBox(show_target2_sprite, 10f + opRectSB.PosX, opRectSB.PosY + opRectSB.size.y - 10f - 175f);
-			opTab2.AddItems(
+			opTabColors.AddItems(
 				cb_show_direction,
 				new OpLabel(10f + opRectSB.PosX + 25f + 5f, cb_show_direction.PosY + 2, "Show Input Direction line", bigText: false),
 				cb_show_angle_edges,
@@ -603,12 +599,12 @@ namespace AimHelper
 			float heightAS2 = 340f; //padding height
 			
 			OpRect opRectAS2 = new OpRect(new Vector2(10f, opRectSB.PosY - 5f - heightAS2), new Vector2(180f, heightAS2)); // Container
-			opTab2.AddItems(opRectAS2); opRectAS2.MoveToBack();
+			opTabColors.AddItems(opRectAS2); opRectAS2.MoveToBack();
 			// Seven equal rows inside the box after 5 units of padding top and bottom: (340-10)/7
 			// ≈ 47.1 each.
 			float size_height_AS2 = (heightAS2-(5f*2))/7f;
 			float size_height_AS2H = size_height_AS2*0.6f;
-			opTab2.AddItems(
+			opTabColors.AddItems(
 				new OpLabel(10f + opRectAS2.PosX, opRectAS2.PosY + opRectAS2.size.y - 5f - size_height_AS2 + size_height_AS2H, "Input Line length", bigText: false),
 				new OpLabel(10f + opRectAS2.PosX, opRectAS2.PosY + opRectAS2.size.y - 5f - (size_height_AS2*2) + size_height_AS2H, "Lines Thickness", bigText: false),
 				new OpLabel(10f + opRectAS2.PosX, opRectAS2.PosY + opRectAS2.size.y - 5f - (size_height_AS2*3) + size_height_AS2H, "Lines Opacity", bigText: false),
@@ -636,7 +632,7 @@ namespace AimHelper
 			// The checkbox strips end 5 units left of the colour pickers at x=450: 450-220-5 =
 			// 225.
 			float colorSizeW = (450f-colorSize)-5f;
-			opTab2.AddItems(
+			opTabColors.AddItems(
 				cp_lines_color = new OpColorPicker(lines_color, new Vector2(450f, 300f)),
 				cp_target_color = new OpColorPicker(target_color, new Vector2(450f, 150f)),
 				cp_target2_color = new OpColorPicker(target2_color, new Vector2(450f, 0f)),
@@ -752,66 +748,60 @@ namespace AimHelper
 			float heightRS2 = 150f;
 			//Holds the slugcat front line
 			OpRect opRectRS2 = new OpRect(new Vector2(600f-(heightRS2*1.6f), (450f+5f)), new Vector2(heightRS2*1.6f, heightRS2-5f)); // Container
-			opTab2.AddItems(opRectRS2); opRectRS2.MoveToBack();
+			opTabColors.AddItems(opRectRS2); opRectRS2.MoveToBack();
 			
 			spriteAngleFSP.SetPosition(opRectRS2.PosX + (opRectRS2.size.x/3f)*2f + (10f), opRectRS2.PosY + (opRectRS2.size.y/2f) - 10f);
 			
 			//Preview result
 			Vector2 vec2 = spriteAngleFSP.GetPosition() + new Vector2(-10f, +10f);
 			Vector2 vec22 = vec2+new Vector2(-((opRectRS2.size.y/2f)-10f),+0f);
-			FSprite fprev_coneR2PRVis = new FSprite("pixel");            
-			fprev_coneR2PRVis.color = lines_color.Value;
-            fprev_coneR2PRVis.rotation = -90 + angle.Value;
-            fprev_coneR2PRVis.scaleX = lines_thickness.Value;
-            fprev_coneR2PRVis.scaleY = Custom.Dist(vec2, vec22);
-			prev_coneR2 = fprev_coneR2PRVis;
+			prev_coneR2 = new FSprite("pixel");
+			prev_coneR2.color = lines_color.Value;
+            prev_coneR2.rotation = -90 + angle.Value;
+            prev_coneR2.scaleX = lines_thickness.Value;
+            prev_coneR2.scaleY = Custom.Dist(vec2, vec22);
             prev_coneR2.SetAnchor(new Vector2(0.5f, 0f));
             prev_coneR2.SetPosition(vec2);
             opContainer2.container.AddChild(prev_coneR2);
-            FSprite fprev_coneL2PRVis = new FSprite("pixel");
-            fprev_coneL2PRVis.color = lines_color.Value;
-            fprev_coneL2PRVis.rotation = -90 - angle.Value;
-            fprev_coneL2PRVis.scaleX = lines_thickness.Value;
-            fprev_coneL2PRVis.scaleY = Custom.Dist(vec2, vec22);
-			prev_coneL2 = fprev_coneL2PRVis;
+            prev_coneL2 = new FSprite("pixel");
+            prev_coneL2.color = lines_color.Value;
+            prev_coneL2.rotation = -90 - angle.Value;
+            prev_coneL2.scaleX = lines_thickness.Value;
+            prev_coneL2.scaleY = Custom.Dist(vec2, vec22);
             prev_coneL2.SetAnchor(new Vector2(0.5f, 0f));
             prev_coneL2.SetPosition(vec2);
             opContainer2.container.AddChild(prev_coneL2);
-            FSprite fprev_dir2PRVis = new FSprite("pixel");
-            fprev_dir2PRVis.color = lines_color.Value;
-            fprev_dir2PRVis.rotation = -90;
-            fprev_dir2PRVis.scaleX = lines_thickness.Value;
-            fprev_dir2PRVis.scaleY = input_lenght.Value;
-			prev_dir2 = fprev_dir2PRVis;
+            prev_dir2 = new FSprite("pixel");
+            prev_dir2.color = lines_color.Value;
+            prev_dir2.rotation = -90;
+            prev_dir2.scaleX = lines_thickness.Value;
+            prev_dir2.scaleY = input_lenght.Value;
             prev_dir2.SetAnchor(new Vector2(0.5f, 0f));
             prev_dir2.SetPosition(vec2);
             opContainer2.container.AddChild(prev_dir2);
 			//Preview align with slugcat
 			vec22 = vec2+new Vector2(-100f,+20f);
-			FSprite targ_linePVis = new FSprite("pixel");            
-			targ_linePVis.color = lines_color.Value;
-			targ_linePVis.rotation = Custom.VecToDeg(Custom.DirVec(vec2, vec22));
-            targ_linePVis.scaleX = lines_thickness.Value;
-            targ_linePVis.scaleY = Custom.Dist(vec2, vec22);
-			targ_line = targ_linePVis;
+			targ_line = new FSprite("pixel");
+			targ_line.color = lines_color.Value;
+			targ_line.rotation = Custom.VecToDeg(Custom.DirVec(vec2, vec22));
+            targ_line.scaleX = lines_thickness.Value;
+            targ_line.scaleY = Custom.Dist(vec2, vec22);
             targ_line.SetAnchor(new Vector2(0.5f, 0f));
             targ_line.SetPosition(vec2);
             opContainer2.container.AddChild(targ_line);
-            FSprite targ2Vis = new FSprite("Futile_White");
-            targ2Vis.color = target2_color.Value;
-			targ2Vis.width = target2_size.Value;
-			targ2Vis.height = target2_size.Value;
-			targ2 = targ2Vis;
+            targ2 = new FSprite("Futile_White");
+            targ2.color = target2_color.Value;
+			targ2.width = target2_size.Value;
+			targ2.height = target2_size.Value;
             targ2.SetPosition(vec22);
             // The shader is looked up by the saved name. The name must exist as a key in
             // Custom.rainWorld.Shaders, or the indexer throws while the menu is being built.
             targ2.shader = Custom.rainWorld.Shaders[target2_shader.Value];
             opContainer2.container.AddChild(targ2);
-			targ2Vis = new FSprite(target_sprite.Value);
-            targ2Vis.color = target_color.Value;
-			targ2Vis.width = target_size.Value;
-			targ2Vis.height = target_size.Value;
-			targ1 = targ2Vis;
+			targ1 = new FSprite(target_sprite.Value);
+            targ1.color = target_color.Value;
+			targ1.width = target_size.Value;
+			targ1.height = target_size.Value;
             targ1.SetPosition(vec22);
             // Same lookup as above for the target shader. target_sprite must also name a loaded
             // atlas element for the FSprite constructed above.
