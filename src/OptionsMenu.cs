@@ -648,11 +648,11 @@ namespace AimHelper
 				new OpRect(new Vector2(colorSizeW, 235f), new Vector2(colorSize, 50f)),
 				new OpLabel((colorSizeW)+2f + 10f, 262f, "Target Sprite selected", bigText: false),
 
-				new OpRect(new Vector2(450f-titlePos-5f, 330f), new Vector2(150f, 50f)),
+				new OpRect(new Vector2(450f-titlePos-5f, 330f), new Vector2(titlePos, 50f)),
 				new OpLabel((450f-titlePos)+2f + 10f - 5f, 357f, "Lines Shader", bigText: false),
-				new OpRect(new Vector2(450f-titlePos-5f, 180f), new Vector2(150f, 50f)),
+				new OpRect(new Vector2(450f-titlePos-5f, 180f), new Vector2(titlePos, 50f)),
 				new OpLabel((450f-titlePos)+2f + 10f - 5f, 207f, "Target Shader", bigText: false),
-				new OpRect(new Vector2(450f-titlePos-20f-5f, 30f), new Vector2(170f, 50f)),
+				new OpRect(new Vector2(450f-titlePos-20f-5f, 30f), new Vector2(titlePos + 20f, 50f)),
 				new OpLabel((450f-titlePos)+2f + 10f - 20f - 5f, 57f, "Target Background Shader", bigText: false),
 				
 				lb_target_shader = new BetterComboBox(target_shader, new Vector2(450f-titlePos-5f, 180f), titlePos, new string[] {
